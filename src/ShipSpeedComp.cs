@@ -1,0 +1,12 @@
+/// <summary>
+/// Indices of VspInput.shipSpeed.
+/// </summary>
+public enum ShipSpeedComp
+{
+    xVel,
+    yVel,
+    zAngl,
+    xForce,
+    yForce,
+    zTorque
+}

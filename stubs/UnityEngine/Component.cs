@@ -1,0 +1,29 @@
+// Stand-in for Unity's Component.
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject owner;
+
+        public GameObject gameObject { get { return owner; } }
+        public Transform transform { get { return owner.transform; } }
+
+        public string tag
+        {
+            get { return owner.tag; }
+            set { owner.tag = value; }
+        }
+
+        public override string name
+        {
+            get { return owner.name; }
+            set { owner.name = value; }
+        }
+
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
+
+        public bool CompareTag(string t) { return owner.CompareTag(t); }
+    }
+}
