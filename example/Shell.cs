@@ -68,7 +68,8 @@ public class Shell
                     field.text = rest;
                     break;
                 case "click":
-                    if (!Engine.Click(Engine.Find(rest), Engine.Find(rest)?.transform.position ?? Vector3.zero)) return "no control '" + rest + "' to click\n";
+                    GameObject clicked = Engine.Find(rest);
+                    if (clicked == null || !Engine.Click(clicked, clicked.transform.position)) return "no control '" + rest + "' to click\n";
                     break;
                 case "drag":
                     GameObject control = Engine.Find(string.Join(" ", words, 1, words.Length - 3));

@@ -1,4 +1,4 @@
-using UnityEngine;
+using System;
 
 /// <summary>
 /// Hull data of the ship for Schiffsbewegung. The defaults are one working twin-VSP ship of 30 m:
@@ -27,18 +27,18 @@ public class ShipData
     public double[] xFnData = { 0.01, 0.01, -0.01, -0.01 };
 
     // Drift angle beta = atan2(-v, u): side force against the sideways motion.
-    public double[] xBetaX = { -Mathf.PI, Mathf.PI };
+    public double[] xBetaX = { -Math.PI, Math.PI };
     public double[] xBetaData = { 0, 0 };
-    public double[] yBetaX = { -Mathf.PI, -Mathf.PI / 2, 0, Mathf.PI / 2, Mathf.PI };
+    public double[] yBetaX = { -Math.PI, -Math.PI / 2, 0, Math.PI / 2, Math.PI };
     public double[] yBetaData = { 0, -1, 0, 1, 0 };
-    public double[] nBetaX = { -Mathf.PI, Mathf.PI };
+    public double[] nBetaX = { -Math.PI, Math.PI };
     public double[] nBetaData = { 0, 0 };
 
     // Turning angle gamma = atan2(r * lpp / 2, speed): yaw moment against the turn.
-    public double[] xGammaX = { -Mathf.PI, Mathf.PI };
+    public double[] xGammaX = { -Math.PI, Math.PI };
     public double[] xGammaData = { 0, 0 };
-    public double[] yGammaX = { -Mathf.PI, Mathf.PI };
+    public double[] yGammaX = { -Math.PI, Math.PI };
     public double[] yGammaData = { 0, 0 };
-    public double[] nGammaX = { -Mathf.PI, -Mathf.PI / 2, 0, Mathf.PI / 2, Mathf.PI };
+    public double[] nGammaX = { -Math.PI, -Math.PI / 2, 0, Math.PI / 2, Math.PI };
     public double[] nGammaData = { 0, 0.1, 0, -0.1, 0 };
 }

@@ -205,12 +205,13 @@ public class NumericsTests
     }
 
     [Fact]
-    public void Table2d_EmptyIsZeroAndTwoByTwoIsBilinear()
+    public void Table2d_EmptyIsZeroAndGridIsBilinear()
     {
         Assert.Equal(0, new Table2d().evaluate(1, 1), 12);
-        // z(x,y) = 10x + y + 4xy on x = {0,1}, y = {0,2}.
-        Table2d t = new Table2d(2, 2, new double[] { 0, 1 }, new double[] { 0, 2 }, new double[] { 0, 2, 10, 20 });
+        // z(x,y) = 10x + y + 4xy on x = {0,1,2}, y = {0,2}, rows along x.
+        Table2d t = new Table2d(3, 2, new double[] { 0, 1, 2 }, new double[] { 0, 2 }, new double[] { 0, 2, 10, 20, 20, 38 });
         Assert.Equal(2.5 + 1.5 + 1.5, t.evaluate(0.25, 1.5), 12);
+        Assert.Equal(15 + 0.5 + 3, t.evaluate(1.5, 0.5), 12);
     }
 
     [Fact]

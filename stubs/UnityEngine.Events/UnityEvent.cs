@@ -8,7 +8,6 @@ namespace UnityEngine.Events
         private Action listeners;
 
         public void AddListener(Action call) { listeners += call; }
-        public void RemoveListener(Action call) { listeners -= call; }
         public void Invoke() { if (listeners != null) listeners(); }
     }
 }

@@ -1,9 +1,8 @@
-// Stand-in for Unity's Scene: its name and build index.
+// Stand-in for Unity's Scene: its name.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 }

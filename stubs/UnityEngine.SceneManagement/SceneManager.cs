@@ -11,7 +11,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Engine.ActiveScene, buildIndex = Engine.SceneNames.IndexOf(Engine.ActiveScene) };
+            return new Scene { name = Engine.ActiveScene };
         }
 
         public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName); }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger = true;
 
         /// <summary>World-space bounds, as minimum and maximum corner.</summary>
         internal virtual void Bounds(out Vector3 min, out Vector3 max)

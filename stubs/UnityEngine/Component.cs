@@ -8,12 +8,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public override string name
         {
             get { return owner.name; }
@@ -23,7 +17,5 @@ namespace UnityEngine
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public bool CompareTag(string t) { return owner.CompareTag(t); }
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return _transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
@@ -44,8 +43,6 @@ namespace UnityEngine
             active = value;
             if (value) Engine.AwakeTree(this);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component
         {

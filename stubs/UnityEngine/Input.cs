@@ -28,7 +28,7 @@ namespace UnityEngine
 
         private static readonly Dictionary<string, KeyCode> buttons = new Dictionary<string, KeyCode>
         {
-            { "Cancel", KeyCode.Escape }, { "Submit", KeyCode.Return }, { "Jump", KeyCode.Space }
+            { "Cancel", KeyCode.Escape }
         };
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }

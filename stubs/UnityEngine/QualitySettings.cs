@@ -3,11 +3,9 @@ namespace UnityEngine
 {
     public static class QualitySettings
     {
-        private static int level = 5;
-
         public static int vSyncCount = 1;
 
-        public static int GetQualityLevel() { return level; }
-        public static void SetQualityLevel(int index) { level = index; }
+        /// <summary>The highest level, as a new desktop project has.</summary>
+        public static int GetQualityLevel() { return 5; }
     }
 }

@@ -34,8 +34,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
         public Vector3 localPosition
         {
             get { return _localPosition; }
@@ -73,7 +71,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 right
         {
@@ -92,14 +89,5 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p) { return rotation * p + position; }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-        public Transform Find(string childName)
-        {
-            foreach (Transform c in children)
-            {
-                if (c.name == childName) return c;
-            }
-            return null;
-        }
     }
 }
