@@ -39,9 +39,9 @@ public static class TweenManager
     public static void Fade_UI_Out(CanvasGroup group, Vector2 direction)
     {
         Transform t = group.transform;
-        Vector3 restPosition = t.localPosition;
         group.DOKill(true);
         t.DOKill(true);
+        Vector3 restPosition = t.localPosition;
         group.DOFade(0, fadeSeconds).SetUpdate(true);
         t.DOLocalMove(restPosition + (Vector3)(direction * slideDistance), fadeSeconds).SetUpdate(true)
             .OnComplete(() => t.localPosition = restPosition);

@@ -152,6 +152,9 @@ public class FreeModeTests
             Assert.Contains("time scale: 2\n", resumed);
             Assert.Contains("saturation: 1.0\n", resumed);
             Assert.Contains("buttons: 2D, 3D, Pause\n", resumed);
+            // Opened and closed again before its slide ends, the menu still comes back to its place.
+            play.Do("hold Escape 0.1", "hold Escape 0.1", "wait 1");
+            Play.Near(Vector3.zero, Engine.Find("Pause menu").transform.localPosition);
 
             play.Do("press Pause");
             string menu = play.Do("press Menu");
