@@ -16,6 +16,13 @@ public static class ScreenState
         watches.Add(Tuple.Create(owner, label, value));
     }
 
+    /// <summary>A button that the player can press: interactable, and the pointer reaches it.</summary>
+    public static bool Pressable(GameObject go)
+    {
+        Button button = go.GetComponent<Button>();
+        return button != null && button.IsInteractable() && Engine.Reachable(go);
+    }
+
     public static Dictionary<string, string> Lines()
     {
         Dictionary<string, string> lines = new Dictionary<string, string>();
@@ -30,8 +37,7 @@ public static class ScreenState
             if (text != null && text.enabled) lines["text " + go.name] = text.text.TrimEnd('\n').Replace("\n", " | ");
             InputField field = go.GetComponent<InputField>();
             if (field != null) lines["input " + go.name] = field.text;
-            Button button = go.GetComponent<Button>();
-            if (button != null && button.IsInteractable() && Engine.Reachable(go)) buttons.Add(go.name);
+            if (Pressable(go)) buttons.Add(go.name);
             CanvasGroup group = go.GetComponent<CanvasGroup>();
             if (group != null && group.alpha > 0.005f) groups.Add(go.name + (group.alpha < 0.995f ? " " + (group.alpha * 100).ToString("F0") + "%" : ""));
         }

@@ -52,9 +52,9 @@ public class Shell
             switch (words[0])
             {
                 case "press":
-                    Button button = Array.Find(Engine.Objects, go => string.Equals(go.name, rest, StringComparison.OrdinalIgnoreCase) && go.GetComponent<Button>() != null && Engine.Reachable(go))?.GetComponent<Button>();
-                    if (button == null || !button.IsInteractable()) return "no button '" + rest + "' to press\n";
-                    Engine.Click(button.gameObject, button.transform.position);
+                    GameObject button = Array.Find(Engine.Objects, go => string.Equals(go.name, rest, StringComparison.OrdinalIgnoreCase) && ScreenState.Pressable(go));
+                    if (button == null) return "no button '" + rest + "' to press\n";
+                    Engine.Click(button, button.transform.position);
                     break;
                 case "hold":
                     KeyCode[] keys = Array.ConvertAll(words[1].Split('+'), k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true));
