@@ -27,7 +27,8 @@ public static class HighScoreSaveLoad
     private static string fullpath = Application.streamingAssetsPath + "/" + path;
 
     private static char[] splitChar1 = { '[', ']' };
-    private static string[] splitChar2 = { "}," };
+    // Entries are written one a line; a name cannot hold a raw line break, so "},\n" only stands between entries.
+    private static string[] splitChar2 = { "},\n" };
 
     public static List<HighScoreJSON> CreateListFromFile()
     {
@@ -41,10 +42,12 @@ public static class HighScoreSaveLoad
             
             if (json_string != string.Empty)
             {
-                // Extract individual HS strings from JSON
-                string[] HS_strings_separated = json_string.Split(splitChar1);
-                // Splitting on "}," drops the closing brace from every entry but the last.
-                HS_strings_separated = HS_strings_separated[1].Split(splitChar2, System.StringSplitOptions.None);
+                // Extract individual HS strings from JSON: the list stands between the first '[' and the last ']',
+                // since a name may hold brackets too
+                int listStart = json_string.IndexOfAny(splitChar1) + 1;
+                string HS_list = json_string.Substring(listStart, json_string.LastIndexOfAny(splitChar1) - listStart);
+                // Splitting on "},\n" drops the closing brace from every entry but the last.
+                string[] HS_strings_separated = HS_list.Split(splitChar2, System.StringSplitOptions.None);
 
                 // Not empty, because of n strings, there could be 1 empty string in the array
                 if (HS_strings_separated[0] != string.Empty && HS_strings_separated[0] != "\n")

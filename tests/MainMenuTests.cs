@@ -34,9 +34,9 @@ public class MainMenuTests
     [Fact]
     public void ListShowsSavedScoresBestFirstAndDeleteEmptiesListAndFile()
     {
-        using (Play play = new Play(highScores: "{\"name\":\"Bo\",\"points\":50},\n{\"name\":\"Al\",\"points\":300},\n{\"name\":\"Cy\",\"points\":120}\n"))
+        using (Play play = new Play(highScores: "{\"name\":\"Bo\",\"points\":50},\n{\"name\":\"Al\",\"points\":300},\n{\"name\":\"Cy},[2]\",\"points\":120}\n"))
         {
-            Assert.Contains("text High scores: 1. Al  300 | 2. Cy  120 | 3. Bo  50\n", play.Start);
+            Assert.Contains("text High scores: 1. Al  300 | 2. Cy},[2]  120 | 3. Bo  50\n", play.Start);
 
             Assert.Contains("text High scores: \n", play.Do("press Delete high scores"));
             Assert.Equal("{\"Highscore\":[\n]}", File.ReadAllText(Play.HighScoreFile));
