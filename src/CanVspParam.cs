@@ -34,9 +34,9 @@ public class CanVspParam {
 
         status = PCANBasic.Read(_handle, out can_msg);
 
-        // Only standard-frame messages are decoded; an empty receive queue leaves the stored pitch
-        // values unchanged.
-        if (status != TPCANStatus.PCAN_ERROR_QRCVEMPTY && can_msg.MSGTYPE == TPCANMessageType.PCAN_MESSAGE_STANDARD) {
+        // Only standard-frame messages read without error are decoded; an empty receive queue or an
+        // error leaves the stored pitch values unchanged.
+        if (status == TPCANStatus.PCAN_ERROR_OK && can_msg.MSGTYPE == TPCANMessageType.PCAN_MESSAGE_STANDARD) {
             if (can_msg.ID == _vspDataId) {
                 // Bytes 0-1 hold a little-endian signed 16-bit value, in hundredths. For example,
                 // bytes 0x2C, 0x01 give 300, which becomes 3.00.
@@ -55,7 +55,7 @@ public class CanVspParam {
         TPCANStatus status;
 
         status = PCANBasic.Read(_handle, out can_msg);
-        if (status != TPCANStatus.PCAN_ERROR_QRCVEMPTY && can_msg.MSGTYPE == TPCANMessageType.PCAN_MESSAGE_STANDARD) {
+        if (status == TPCANStatus.PCAN_ERROR_OK && can_msg.MSGTYPE == TPCANMessageType.PCAN_MESSAGE_STANDARD) {
             if (can_msg.ID == _vspDataId) {
                 short data1 = (short)((short)can_msg.DATA[0] + ((short)can_msg.DATA[1] << 8));
                 short data2 = (short)((short)can_msg.DATA[2] + ((short)can_msg.DATA[3] << 8));

@@ -22,8 +22,7 @@ public class CompassToNorth : MonoBehaviour {
         // bearing with 0 at the top.
         angle = 360 - angle;
 
-        // transform.rotation.x and .y are quaternion parts, not degrees, so only z carries a
-        // meaningful angle.
-        transform.localEulerAngles = new Vector3(transform.rotation.x, transform.rotation.y, angle);
+        // The compass keeps its own tilt about x and y; only z turns to north.
+        transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, angle);
     }
 }

@@ -134,10 +134,9 @@ public class ControlWheelUI : MonoBehaviour, IDragHandler, IPointerClickHandler,
         // calculate degree from point outPoint with 0° at north (positive y value), positive is rotate to the right
         degree = Mathf.Atan2(outPoint.x, outPoint.y) * Mathf.Rad2Deg;
 
-        // A jump from a negative angle to one above 45, or from a positive angle to one below -45,
-        // means the pointer crossed the bottom of the wheel. The last angle is kept, so the wheel
-        // cannot wrap from one stop to the other.
-        if ((LastFrameDegree < 0 && degree > 45) || (LastFrameDegree > 0 && degree < -45)) {
+        // A jump of more than 180 degrees means the pointer took the short way across the bottom of
+        // the wheel. The last angle is kept, so the wheel cannot wrap from one stop to the other.
+        if (Mathf.Abs(degree - LastFrameDegree) > 180) {
             degree = LastFrameDegree;
         }
 

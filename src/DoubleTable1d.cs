@@ -219,10 +219,14 @@ public class DoubleTable1d {
     }
 
     /// <summary>
-    /// The spline is rebuilt lazily, only after an insert has invalidated it. With an empty table
-    /// _spline can still be null here.
+    /// The spline is rebuilt lazily, only after an insert has invalidated it. An empty table has no
+    /// spline, so it gives 0 as interpolateLinear does.
     /// </summary>
     public double interpolateSpline(double x) {
+        if (_size <= 0) {
+            UnityEngine.Debug.Log("Error : Cannot interpolate spline if no data is in list.");
+            return 0;
+        }
         if (!_splineValid) update();
         return _spline.evaluate(x);
     }

@@ -619,8 +619,8 @@ public class Table2d
     /// </summary>
     public double evaluate(double x, double y)
     {
-        // An empty table evaluates to 0.
-        if (_n < 1 || _m < 1) {
+        // An empty table, or one whose arrays did not match its size, evaluates to 0.
+        if (_n < 1 || _m < 1 || _datX == null || _datY == null || _datZ == null) {
             return 0.0;
         }
 
@@ -640,13 +640,13 @@ public class Table2d
     {
         string value = "\n DatX : ";
 
-        for (int i = 0; i < _datX.Length; i++) { value += _datX[i] + " "; }
+        for (int i = 0; _datX != null && i < _datX.Length; i++) { value += _datX[i] + " "; }
 
         value += "\n DatY: ";
-        for (int i = 0; i < _datY.Length; i++) { value += _datY[i] + " "; }
+        for (int i = 0; _datY != null && i < _datY.Length; i++) { value += _datY[i] + " "; }
 
         value += "\n DatZ: ";
-        for (int i = 0; i < _datZ.Length; i++) { value += _datZ[i] + " "; }
+        for (int i = 0; _datZ != null && i < _datZ.Length; i++) { value += _datZ[i] + " "; }
 
         return value; ;
     }
