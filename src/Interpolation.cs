@@ -23,15 +23,15 @@ public static class Interpolation
         // Compared as float, so eps values below float precision have no effect.
         if (Mathf.Abs((float) delta) <= eps){
             if (Mathf.Abs((float)(y0 - y1)) <= eps){
-                error = 0;
+                error = (int)errorCodes.noErr;
                 return y0;
             }
 
-            error = 1;
+            error = (int)errorCodes.unspecErr;
             return 0.0;
         }
 
-        error = 0;
+        error = (int)errorCodes.noErr;
 
         // Lagrange form: at x = x0 this gives y0, at x = x1 it gives y1.
         return y0 * (x - x1) / delta + y1 * (x - x0) / (-delta);
@@ -44,37 +44,37 @@ public static class Interpolation
     {
         if (n < 2)
         {
-            error = 1;
+            error = (int)errorCodes.unspecErr;
             return 0.0;
         }
-        error = 0;
+        error = (int)errorCodes.noErr;
 
         Array1d a = new Array1d(n, xy, 2);
         Array2d b = new Array2d(n, 2, ref xy);
 
-        int num = a.index(xb);
-        int num2, num3;
+        int index = a.index(xb);
+        int lower, upper;
 
         // Out-of-range inputs extrapolate from the end segment and report error 2.
-        if (num < 0)
+        if (index < 0)
         {
-            num2 = 0;
-            num3 = 1;
-            error = 2;
+            lower = 0;
+            upper = 1;
+            error = (int)errorCodes.extrapolationErr;
         }
-        else if (num >= n - 1)
+        else if (index >= n - 1)
         {
-            num2 = n - 2;
-            num3 = n - 1;
-            error = 2;
+            lower = n - 2;
+            upper = n - 1;
+            error = (int)errorCodes.extrapolationErr;
         }
         else
         {
-            num2 = num;
-            num3 = num + 1;
+            lower = index;
+            upper = index + 1;
         }
-        int errorNew = 0;
-        double value = linear1d(b.getElement(num2, 0), b.getElement(num2, 1), b.getElement(num3, 0), b.getElement(num3, 1), xb, ref errorNew, eps);
+        int errorNew = (int)errorCodes.noErr;
+        double value = linear1d(b.getElement(lower, 0), b.getElement(lower, 1), b.getElement(upper, 0), b.getElement(upper, 1), xb, ref errorNew, eps);
         
         // Error codes are combined with OR, so 1 and 2 together give 3.
         error |= errorNew;
@@ -89,65 +89,65 @@ public static class Interpolation
     {
         if (n < 2 || m < 2)
         {
-            error = 1;
+            error = (int)errorCodes.unspecErr;
             return 0.0;
         }
-        error = 0;
+        error = (int)errorCodes.noErr;
 
-        Array1d temp = new Array1d(n, x);
-        int num = temp.index(xb);
-        int num2, num3;
+        Array1d xGrid = new Array1d(n, x);
+        int index = xGrid.index(xb);
+        int xLower, xUpper;
 
-        if (num < 0)
+        if (index < 0)
         {
-            num2 = 0;
-            num3 = 1;
-            error = 2;
+            xLower = 0;
+            xUpper = 1;
+            error = (int)errorCodes.extrapolationErr;
         }
-        else if (num >= n - 1)
+        else if (index >= n - 1)
         {
-            num2 = n - 2;
-            num3 = n - 1;
-            error = 2;
+            xLower = n - 2;
+            xUpper = n - 1;
+            error = (int)errorCodes.extrapolationErr;
         }
         else
         {
-            num2 = num;
-            num3 = num + 1;
+            xLower = index;
+            xUpper = index + 1;
         }
 
-        Array1d temp2 = new Array1d(m, y);
-        num = temp2.index(yb);
-        int num4, num5;
+        Array1d yGrid = new Array1d(m, y);
+        index = yGrid.index(yb);
+        int yLower, yUpper;
 
-        if (num < 0)
+        if (index < 0)
         {
-            num4 = 0;
-            num5 = 1;
-            error = 2;
+            yLower = 0;
+            yUpper = 1;
+            error = (int)errorCodes.extrapolationErr;
         }
-        else if (num >= m - 1)
+        else if (index >= m - 1)
         {
-            num4 = m - 2;
-            num5 = m - 1;
-            error = 2;
+            yLower = m - 2;
+            yUpper = m - 1;
+            error = (int)errorCodes.extrapolationErr;
         }
         else
         {
-            num4 = num;
-            num5 = num + 1;
+            yLower = index;
+            yUpper = index + 1;
         }
 
         Array2d c = new Array2d(n, m, ref z);
-        int errorNew = 0;
-        double value = linear1d(temp.getElement(num2), c.getElement(num2, num4), temp.getElement(num3), c.getElement(num3, num4), xb, ref errorNew, eps);
+        int errorNew = (int)errorCodes.noErr;
+        double value = linear1d(xGrid.getElement(xLower), c.getElement(xLower, yLower), xGrid.getElement(xUpper), c.getElement(xUpper, yLower), xb, ref errorNew, eps);
         
         error |= errorNew;
-        double value2 = linear1d(temp.getElement(num2), c.getElement(num2, num5), temp.getElement(num3), c.getElement(num3, num5), xb, ref errorNew, eps);
+        double value2 = linear1d(xGrid.getElement(xLower), c.getElement(xLower, yUpper), xGrid.getElement(xUpper), c.getElement(xUpper, yUpper), xb, ref errorNew, eps);
         
         error |= errorNew;
         // The final step interpolates along y between the two values found along x.
-        double result = linear1d(temp2.getElement(num4), value, temp2.getElement(num5), value2, yb, ref errorNew, eps);
+        double result = linear1d(yGrid.getElement(yLower), value, yGrid.getElement(yUpper), value2, yb, ref errorNew, eps);
         error |= errorNew;
 
         return result;
