@@ -41,20 +41,20 @@ public class VspCoeff
 		
 		double val = 0;
 		int i = 0;
-		for (int Levbeta = 0; Levbeta <= 5; Levbeta++)
+		for (int levSt = 0; levSt <= 5; levSt++)
 		{
-            double powST = System.Math.Pow(st, (double)Levbeta);
-			for (int Levst = 0; Levst <= 5; Levst++)
+            double powST = System.Math.Pow(st, levSt);
+			for (int levBeta = 0; levBeta <= 5; levBeta++)
 			{
-                double powBeta = System.Math.Pow(beta, (double)Levst);
+                double powBeta = System.Math.Pow(beta, levBeta);
 				val += powST * powBeta * _coeff[i++];
-				if (Levbeta > 0)
+				if (levSt > 0)
 				{
 					for (int harm = 1; harm <= 7; harm++)
 					{
 						// At beta power 0 only the first harmonic pair is used; changing this
 						// shifts every later coefficient index.
-						if (Levst > 0 || harm <= 1)
+						if (levBeta > 0 || harm <= 1)
 						{
 							val += powST * powBeta * System.Math.Sin(harm * str) * _coeff[i++];
 							val += powST * powBeta * System.Math.Cos(harm * str) * _coeff[i++];
