@@ -88,16 +88,14 @@ public class DoubleTable1d {
             // Returns the first row whose x is strictly greater than the given x, so an equal x is
             // inserted after the existing entries. For example, with x column {1,3,5} and x=3 the
             // result is 2.
-            if (!(_tableData[i, 0] > x)) continue;
-            return i;
+            if (_tableData[i, 0] > x) return i;
         }
         return _size;
     }
 
     public double indexDouble(double x) {
         for (int i = 0; i < _size; i++) {
-            if (!(_tableData[i, 0] > x)) continue;
-            return _tableData[i, 0];
+            if (_tableData[i, 0] > x) return _tableData[i, 0];
         }
         // When no row's x is greater, the row count is returned and not an x value.
         return _size;
