@@ -40,8 +40,8 @@ public class CanVspParam {
             if (can_msg.ID == _vspDataId) {
                 // Bytes 0-1 hold a little-endian signed 16-bit value, in hundredths. For example,
                 // bytes 0x2C, 0x01 give 300, which becomes 3.00.
-                short data1 = (short)((short)can_msg.DATA[0] + ((short)can_msg.DATA[1] << 8));
-                short data2 = (short)((short)can_msg.DATA[2] + ((short)can_msg.DATA[3] << 8));
+                short data1 = (short)(can_msg.DATA[0] + (can_msg.DATA[1] << 8));
+                short data2 = (short)(can_msg.DATA[2] + (can_msg.DATA[3] << 8));
                 _pitchDriving = (float)data1 / 100;
                 _pitchRudder = (float)data2 / 100;
             }
@@ -57,11 +57,11 @@ public class CanVspParam {
         status = PCANBasic.Read(_handle, out can_msg);
         if (status == TPCANStatus.PCAN_ERROR_OK && can_msg.MSGTYPE == TPCANMessageType.PCAN_MESSAGE_STANDARD) {
             if (can_msg.ID == _vspDataId) {
-                short data1 = (short)((short)can_msg.DATA[0] + ((short)can_msg.DATA[1] << 8));
-                short data2 = (short)((short)can_msg.DATA[2] + ((short)can_msg.DATA[3] << 8));
+                short data1 = (short)(can_msg.DATA[0] + (can_msg.DATA[1] << 8));
+                short data2 = (short)(can_msg.DATA[2] + (can_msg.DATA[3] << 8));
                 // Bytes 4-5 carry the revolution set-point, using the same little-endian,
                 // hundredths encoding as the pitch values.
-                short data3 = (short)((short)can_msg.DATA[4] + ((short)can_msg.DATA[5] << 8));
+                short data3 = (short)(can_msg.DATA[4] + (can_msg.DATA[5] << 8));
 
                 _pitchDriving = (float)data1 / 100;
                 _pitchRudder = (float)data2 / 100;
@@ -75,17 +75,12 @@ public class CanVspParam {
 
     #region can initialize/uninitialize
     public TPCANStatus initializeCan() {
-        TPCANStatus status;
         // The bit rate is fixed at 125 kbit/s, so the bus has to run at the same rate.
-        status = PCANBasic.Initialize(_handle, TPCANBaudrate.PCAN_BAUD_125K);
-        return status;
+        return PCANBasic.Initialize(_handle, TPCANBaudrate.PCAN_BAUD_125K);
     }
 
     public TPCANStatus unInitializeCan() {
-        TPCANStatus status;
-
-        status = PCANBasic.Uninitialize(_handle);
-        return status;
+        return PCANBasic.Uninitialize(_handle);
     }
     #endregion
 
