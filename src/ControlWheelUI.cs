@@ -27,7 +27,7 @@ public class ControlWheelUI : MonoBehaviour, IDragHandler, IPointerClickHandler,
     private float threshold = 0.5f; // 0.5 seconds
 
     void Start() {
-        goRT = base.gameObject.GetComponent<RectTransform>();
+        goRT = gameObject.GetComponent<RectTransform>();
     }
 
     /// <summary>
@@ -130,7 +130,7 @@ public class ControlWheelUI : MonoBehaviour, IDragHandler, IPointerClickHandler,
     public void OnDrag(PointerEventData data) {
         // transforms the data.position (position of the mouse when event happens) to local Coordinates
         // so now mousedata in form of UI Coordinates
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(goRT, new Vector2(data.position.x, data.position.y), null, out outPoint);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(goRT, data.position, null, out outPoint);
         // calculate degree from point outPoint with 0° at north (positive y value), positive is rotate to the right
         degree = Mathf.Atan2(outPoint.x, outPoint.y) * Mathf.Rad2Deg;
 
