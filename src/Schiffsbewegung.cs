@@ -99,8 +99,8 @@ class Schiffsbewegung
         _xFn = new DoubleTable1d(sd.xFnX, sd.xFnData);
         _xBeta = new DoubleTable1d(sd.xBetaX, sd.xBetaData);
         _yBeta = new DoubleTable1d(sd.yBetaX, sd.yBetaData);
-        _nBeta = new DoubleTable1d(sd.nBetaX, sd.nBetaData); ;
-        _xGamma = new DoubleTable1d(sd.xGammaX, sd.xGammaData); ;
+        _nBeta = new DoubleTable1d(sd.nBetaX, sd.nBetaData);
+        _xGamma = new DoubleTable1d(sd.xGammaX, sd.xGammaData);
         _yGamma = new DoubleTable1d(sd.yGammaX, sd.yGammaData);
         _nGamma = new DoubleTable1d(sd.nGammaX, sd.nGammaData);
     }
@@ -648,6 +648,6 @@ public class Table2d
         value += "\n DatZ: ";
         for (int i = 0; _datZ != null && i < _datZ.Length; i++) { value += _datZ[i] + " "; }
 
-        return value; ;
+        return value;
     }
 }
