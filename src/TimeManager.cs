@@ -68,7 +68,7 @@ public class TimeManager : MonoBehaviour {
         EventManager.ALL_PASSAGES_PASSED.AddListener(GameFinished);
 
         // Seconds Left Initialisation
-        timeTxt.text = (int)(playSeconds / 60) + ":" + playSeconds % 60;
+        timeTxt.text = playSeconds / 60 + ":" + playSeconds % 60;
     }
 
     /// <summary>
